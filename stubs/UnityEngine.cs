@@ -143,10 +143,7 @@ namespace UnityEngine
         public string text = "";
     }
 
-    public class AudioClip
-    {
-        public string name;
-    }
+    public class AudioClip { }
 
     public class AudioSource : Component
     {
