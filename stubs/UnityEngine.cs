@@ -241,7 +241,7 @@ namespace UnityEngine
         public static void Frame()
         {
             var objects = GameObject.scene.ToList();
-            foreach (var script in Scripts(objects).Where(s => !s.started))
+            foreach (var script in Scripts(objects).Where(s => s.gameObject.live && !s.started))
             {
                 script.started = true;
                 Call(script, "Start", null);
@@ -254,7 +254,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<MonoBehaviour> Scripts(List<GameObject> objects) =>
-            objects.Where(o => o.live).SelectMany(o => o.components.OfType<MonoBehaviour>().ToList());
+            objects.SelectMany(o => o.components.OfType<MonoBehaviour>().ToList());
 
         static void Each(List<GameObject> objects, string message)
         {
