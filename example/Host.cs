@@ -36,8 +36,9 @@ public static class Host
     /// messages, the other's Collider for OnTrigger* ones.</summary>
     public static void Contact(string message, GameObject a, GameObject b)
     {
-        a.SendMessage(message, message.StartsWith("OnTrigger") ? b.GetComponent<Collider>() : new Collision(b));
-        b.SendMessage(message, message.StartsWith("OnTrigger") ? a.GetComponent<Collider>() : new Collision(a));
+        var trigger = message.StartsWith("OnTrigger");
+        a.SendMessage(message, trigger ? b.GetComponent<Collider>() : new Collision(b));
+        b.SendMessage(message, trigger ? a.GetComponent<Collider>() : new Collision(a));
     }
 
     public static void Frames(int count)

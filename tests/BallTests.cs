@@ -109,7 +109,7 @@ public class BallTests : SceneTest
             Input.heldKeys.Clear();
             Host.Tap(button);
             Assert.Equal(level, Application.loadedLevelName);
-            Assert.Equal(button == 2, GameObject.Find("Mine") == null && level == "Level_5");
+            Assert.Equal(button == 2, Reloaded("Level_5"));
             Assert.Equal(button == 3, Application.quitCalled);
         }
     }
