@@ -13,6 +13,12 @@ public class Mine_movemanager : MonoBehaviour {
     public int Save = 0;
     public int back = 0;
     public int goal = 0;
+    /// <summary>
+    /// A tap is read once a frame in Update and kept in tap until the next physics step, which moves it
+    /// to jump_tap for that one step's contacts.
+    /// </summary>
+    private int tap = 0;
+    private int jump_tap = 0;
     public GUISkin GUISK_Pause;
     public float time = 0;
     public AudioClip audioClip;
@@ -34,6 +40,10 @@ public class Mine_movemanager : MonoBehaviour {
         AdMobManager.instance.refresh();
     }
     void Update () {
+        if (Input.GetMouseButtonDown(0) && open_pause != 1)
+        {
+            tap = 1;
+        }
         // The x tilt is scaled by 20, so tilting fully sideways (about 1 g) pushes with roughly 20
         // units of force.
         var dir = new Vector3(Input.acceleration.x * 20, 0, 0);
@@ -104,6 +114,8 @@ public class Mine_movemanager : MonoBehaviour {
     }
     void FixedUpdate()
     {
+        jump_tap = tap;
+        tap = 0;
         transform.rigidbody.AddForce(0, 0, 0);
         // Caps total speed, including falls and jumps, at maxVel on every physics step.
         rigidbody.velocity = Vector3.ClampMagnitude(rigidbody.velocity, maxVel);
@@ -111,9 +123,9 @@ public class Mine_movemanager : MonoBehaviour {
 
     void OnCollisionStay(Collision collision)
     {
-        // A click jumps only on its press frame, while Space jumps as long as it is held. Either
-        // way the ball must be touching a floor, block or checkpoint.
-        if(Input.GetMouseButtonDown(0) || Input.GetKey(KeyCode.Space))
+        // A click jumps on the first physics step after its press frame, while Space jumps as long
+        // as it is held. Either way the ball must be touching a floor, block or checkpoint.
+        if(jump_tap == 1 || Input.GetKey(KeyCode.Space))
         {
          if(collision.gameObject.tag == "Floor" || collision.gameObject.tag == "Block" || collision.gameObject.tag == "Save_point")
             {

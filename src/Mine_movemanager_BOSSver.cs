@@ -20,6 +20,12 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
     private int all_stop = 0;
     private int game_over = 0;
     private int goal = 0;
+    /// <summary>
+    /// A tap is read once a frame in Update and kept in tap until the next physics step, which moves it
+    /// to jump_tap for that one step's contacts.
+    /// </summary>
+    private int tap = 0;
+    private int jump_tap = 0;
     public GUISkin GUISK_Pause;
     private float time = 0;
     public AudioClip audioClip;
@@ -40,6 +46,10 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
     }
     void Update()
     {
+        if (Input.GetMouseButtonDown(0) && open_pause != 1)
+        {
+            tap = 1;
+        }
         if (all_stop == 0)
         {
             var dir = new Vector3(Input.acceleration.x * 20, 0, 0);
@@ -95,12 +105,14 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
     }
     void FixedUpdate()
     {
+        jump_tap = tap;
+        tap = 0;
         transform.rigidbody.AddForce(0, 0, 0);
         rigidbody.velocity = Vector3.ClampMagnitude(rigidbody.velocity, maxVel);
     }
     void OnCollisionStay(Collision collision)
     {
-        if (Input.GetMouseButtonDown(0) || Input.GetKey(KeyCode.Space))
+        if (jump_tap == 1 || Input.GetKey(KeyCode.Space))
         {
             // Checkpoints are not jump surfaces here.
             if (collision.gameObject.tag == "Floor" || collision.gameObject.tag == "Block")

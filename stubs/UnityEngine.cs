@@ -1,7 +1,8 @@
 // Stand-in for the Unity 4 engine (UnityEngine), not the engine itself: the members the game's scripts
 // call, plus the few a host (example/, tests/) needs to build a scene's objects, send them the engine's
-// messages and run frames. Nothing is rendered and no physics runs: a Rigidbody keeps a velocity, GUI keeps
-// what it drew, and Input and Screen are what the host sets.
+// messages and run frames. Nothing is rendered and no physics is simulated: a Rigidbody keeps a velocity,
+// a physics step only sends FixedUpdate and the contacts the host keeps, GUI keeps what it drew, and Input
+// and Screen are what the host sets.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -214,6 +215,7 @@ namespace UnityEngine
             if (!scenes.Contains(name)) scenes.Add(name);
             loadedLevelName = name;
             GameObject.scene.Clear();
+            Engine.touching.Clear();
         }
         public static void LoadLevel(int index) => LoadLevel(scenes[index]);
         public static void Quit() => quitCalled = true;
@@ -235,9 +237,14 @@ namespace UnityEngine
     public static class Engine
     {
         public static float frameLength = 0.02f;
+        /// <summary>Scaled time that physics has not stepped through yet.</summary>
+        public static float physicsTime;
+        /// <summary>Pairs that stay in contact: each physics step reports OnCollisionStay to both.</summary>
+        public static readonly List<(GameObject a, GameObject b)> touching = new List<(GameObject, GameObject)>();
 
-        /// <summary>One frame: Start for each script not started yet, then Update, FixedUpdate (while time
-        /// runs) and OnGUI on each active object of the scene. A tap ends with the frame.</summary>
+        /// <summary>One frame: Start for each script not started yet, then the physics steps that the
+        /// frame's scaled time holds (FixedUpdate, then the lasting contacts), then Update and OnGUI on each
+        /// active object of the scene. A tap ends with the frame.</summary>
         public static void Frame()
         {
             var objects = GameObject.scene.ToList();
@@ -246,8 +253,16 @@ namespace UnityEngine
                 script.started = true;
                 Call(script, "Start", null);
             }
+            for (physicsTime += Time.deltaTime; physicsTime >= Time.fixedDeltaTime; physicsTime -= Time.fixedDeltaTime)
+            {
+                Each(objects, "FixedUpdate");
+                foreach (var (a, b) in touching.ToList().Where(pair => pair.a.live && pair.b.live))
+                {
+                    a.SendMessage("OnCollisionStay", new Collision(b));
+                    b.SendMessage("OnCollisionStay", new Collision(a));
+                }
+            }
             Each(objects, "Update");
-            if (Time.timeScale > 0) Each(objects, "FixedUpdate");
             GUI.drawn.Clear();
             Each(objects, "OnGUI");
             Input.tap = null;

@@ -18,8 +18,9 @@ public class BallTests : SceneTest
         Assert.True(Velocity(ball).x > 0);
 
         var floor = Host.Object("Floor", "Floor");
+        Engine.touching.Add((ball, floor));
         Input.tap = new Vector3(1, 1, 0);
-        Host.Contact("OnCollisionStay", ball, floor);
+        Host.Frames(2);
         Assert.True(Velocity(ball).y > 0);
         Assert.True(ball.GetComponent<AudioSource>().isPlaying);
 
@@ -27,6 +28,23 @@ public class BallTests : SceneTest
         Input.heldKeys.Add("space");
         Host.Contact("OnCollisionStay", ball, floor);
         Assert.True(Velocity(ball).y > 0);
+        Input.heldKeys.Clear();
+        Input.acceleration = Vector3.zero;
+
+        // A tap as the ball lands at 10 down, with frames half or twice as long as a physics step: it
+        // jumps once, and one jump stops the fall.
+        foreach (var frameLength in new[] { 0.01f, 0.04f })
+            foreach (var start in new System.Func<GameObject>[] { () => Level<Mine_movemanager>(), () => Level<Mine_movemanager_BOSSver>() })
+            {
+                Engine.frameLength = Time.fixedDeltaTime;
+                ball = start();
+                Engine.touching.Add((ball, Host.Object("Floor", "Floor")));
+                Engine.frameLength = frameLength;
+                ball.GetComponent<Rigidbody>().velocity = new Vector3(0, -10, 0);
+                Input.tap = new Vector3(1, 1, 0);
+                Host.Frames(4);
+                Assert.Equal(0, Velocity(ball).y, 3);
+            }
     }
 
     [Fact]
@@ -96,10 +114,12 @@ public class BallTests : SceneTest
         Engine.Frame();
         Assert.Equal(0, Velocity(ball).x);
         Input.heldKeys.Clear();
+        Engine.touching.Add((ball, Host.Object("Floor", "Floor")));
         Host.Tap(0);
         Engine.Frame();
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, AudioListener.volume);
+        Assert.Equal(0, Velocity(ball).y);
 
         foreach (var (button, level) in new[] { (1, "top_menu"), (2, "Level_5"), (3, "Level_5") })
         {

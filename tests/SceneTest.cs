@@ -14,6 +14,8 @@ public abstract class SceneTest
         Screen.width = 1280;
         Screen.height = 720;
         Time.timeScale = 1;
+        Engine.frameLength = Time.fixedDeltaTime;
+        Engine.physicsTime = 0;
         AudioListener.volume = 1;
         Input.heldKeys.Clear();
         Input.acceleration = Vector3.zero;
