@@ -32,14 +32,8 @@ public static class Host
         return mesh;
     }
 
-    /// <summary>Sends a contact message to both objects, as physics does: a Collision for OnCollision*
-    /// messages, the other's Collider for OnTrigger* ones.</summary>
-    public static void Contact(string message, GameObject a, GameObject b)
-    {
-        var trigger = message.StartsWith("OnTrigger");
-        a.SendMessage(message, trigger ? b.GetComponent<Collider>() : new Collision(b));
-        b.SendMessage(message, trigger ? a.GetComponent<Collider>() : new Collision(a));
-    }
+    /// <summary>Has physics report one contact between the two objects (see Engine.Contact).</summary>
+    public static void Contact(string message, GameObject a, GameObject b) => Engine.Contact(message, a, b);
 
     public static void Frames(int count)
     {

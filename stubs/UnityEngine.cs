@@ -257,15 +257,21 @@ namespace UnityEngine
             {
                 Each(objects, "FixedUpdate");
                 foreach (var (a, b) in touching.ToList().Where(pair => pair.a.live && pair.b.live))
-                {
-                    a.SendMessage("OnCollisionStay", new Collision(b));
-                    b.SendMessage("OnCollisionStay", new Collision(a));
-                }
+                    Contact("OnCollisionStay", a, b);
             }
             Each(objects, "Update");
             GUI.drawn.Clear();
             Each(objects, "OnGUI");
             Input.tap = null;
+        }
+
+        /// <summary>Sends a contact message to both objects, as physics does: a Collision for OnCollision*
+        /// messages, the other's Collider for OnTrigger* ones.</summary>
+        public static void Contact(string message, GameObject a, GameObject b)
+        {
+            var trigger = message.StartsWith("OnTrigger");
+            a.SendMessage(message, trigger ? b.GetComponent<Collider>() : new Collision(b));
+            b.SendMessage(message, trigger ? a.GetComponent<Collider>() : new Collision(a));
         }
 
         static IEnumerable<MonoBehaviour> Scripts(List<GameObject> objects) =>
