@@ -31,9 +31,9 @@ public class Goal : MonoBehaviour {
 			GUI.Box(new Rect(Screen.width / 2 - 250, Screen.height / 2 - 400, 500, 800), "");
 			// The points come from the TextMesh on the scene object named "Point_text". Find runs
 			// on every OnGUI pass.
-			GameObject textObject = GameObject.Find ("Point_text");
-			TextMesh MeshObject = (TextMesh)textObject.GetComponent ("TextMesh");
-			GUI.Label (new Rect (Screen.width / 2 - 250, Screen.height / 2 - 120, 500, 200), MeshObject.text);
+			GameObject Point_ob = GameObject.Find ("Point_text");
+			TextMesh Point_tm = (TextMesh)Point_ob.GetComponent ("TextMesh");
+			GUI.Label (new Rect (Screen.width / 2 - 250, Screen.height / 2 - 120, 500, 200), Point_tm.text);
 
 			if(GUI.Button(new Rect(Screen.width / 2 - 250, Screen.height / 2 + 105, 110, 50), "")){
 				Application.LoadLevel("stage_select");

@@ -46,11 +46,11 @@ public class Goal_LV1 : MonoBehaviour {
 				GUI.skin = GUISK_Goal;
 
 				GUI.Box(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 540, 700, 1080), "");
-				GameObject textObject = GameObject.Find("Point_text");
-				TextMesh MeshObject = (TextMesh)textObject.GetComponent("TextMesh");
+				GameObject Point_ob = GameObject.Find("Point_text");
+				TextMesh Point_tm = (TextMesh)Point_ob.GetComponent("TextMesh");
 				// int.Parse throws FormatException if the text is not a plain integer, for example
 				// empty or with a label prefix. That exception would abort this OnGUI pass.
-				score = int.Parse(MeshObject.text);
+				score = int.Parse(Point_tm.text);
 
 				// This runs on every OnGUI pass while goal is 1, so the same score and achievement
 				// are reported again and again. The last callback to run decides s.
@@ -66,7 +66,7 @@ public class Goal_LV1 : MonoBehaviour {
 				Social.ReportProgress ("ACHIEVEMENT_ID_PLACEHOLDER",100.0f, (bool success) => {
 					
 				});
-		        GUI.Label(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 200, 700, 400), MeshObject.text);
+		        GUI.Label(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 200, 700, 400), Point_tm.text);
 
 		        if (GUI.Button(new Rect(Screen.width / 2 - 335, Screen.height / 2 + 170, 140, 70), ""))
 		        {
@@ -87,9 +87,9 @@ public class Goal_LV1 : MonoBehaviour {
 				GUI.skin = GUISK_Goal_xHD;
 				
 				GUI.Box(new Rect(Screen.width / 2 - 233, Screen.height / 2 - 360, 466, 720), "");
-				GameObject textObject = GameObject.Find("Point_text");
-				TextMesh MeshObject = (TextMesh)textObject.GetComponent("TextMesh");
-				score = int.Parse(MeshObject.text);
+				GameObject Point_ob = GameObject.Find("Point_text");
+				TextMesh Point_tm = (TextMesh)Point_ob.GetComponent("TextMesh");
+				score = int.Parse(Point_tm.text);
 				
 				Social.ReportScore(score,"LEADERBOARD_ID_PLACEHOLDER",(bool success) => {
 					if(success==true){
@@ -102,7 +102,7 @@ public class Goal_LV1 : MonoBehaviour {
 				Social.ReportProgress ("ACHIEVEMENT_ID_PLACEHOLDER",100.0f, (bool success) => {
 					
 				});
-				GUI.Label(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 200, 700, 400), MeshObject.text);
+				GUI.Label(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 200, 700, 400), Point_tm.text);
 				
 				if (GUI.Button(new Rect(Screen.width / 2 - 225, Screen.height / 2 + 110, 100, 50), ""))
 				{

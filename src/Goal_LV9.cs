@@ -52,11 +52,11 @@ public class Goal_LV9 : MonoBehaviour {
 
                 GUI.Box(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 540, 700, 1080), "");
 
-                GameObject Point_text = GameObject.Find("Point_text");
-                TextMesh Point = (TextMesh)Point_text.GetComponent("TextMesh");
+                GameObject Point_ob = GameObject.Find("Point_text");
+                TextMesh Point_tm = (TextMesh)Point_ob.GetComponent("TextMesh");
                 // The score is read back from the on-screen text, which Point keeps as a decimal
                 // integer. Any other text makes int.Parse throw.
-                score = int.Parse(Point.text);
+                score = int.Parse(Point_tm.text);
                 // The callback only sets s. The status line below picks it up on a later OnGUI
                 // pass.
                 Social.ReportScore(score, "LEADERBOARD_ID_PLACEHOLDER", success =>
@@ -73,7 +73,7 @@ public class Goal_LV9 : MonoBehaviour {
 
                 Social.ReportProgress("ACHIEVEMENT_ID_PLACEHOLDER", 100.0, success => { });
 
-                GUI.Label(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 200, 700, 400), Point.text);
+                GUI.Label(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 200, 700, 400), Point_tm.text);
 
                 if (GUI.Button(new Rect(Screen.width / 2 - 335, Screen.height / 2 + 170, 140, 70), ""))
                 {
@@ -95,9 +95,9 @@ public class Goal_LV9 : MonoBehaviour {
 
                 GUI.Box(new Rect(Screen.width / 2 - 233, Screen.height / 2 - 360, 466, 720), "");
 
-                GameObject Point_text = GameObject.Find("Point_text");
-                TextMesh Point = (TextMesh)Point_text.GetComponent("TextMesh");
-                score = int.Parse(Point.text);
+                GameObject Point_ob = GameObject.Find("Point_text");
+                TextMesh Point_tm = (TextMesh)Point_ob.GetComponent("TextMesh");
+                score = int.Parse(Point_tm.text);
                 Social.ReportScore(score, "LEADERBOARD_ID_PLACEHOLDER", success =>
                 {
                     if (success == true)
@@ -112,7 +112,7 @@ public class Goal_LV9 : MonoBehaviour {
 
                 Social.ReportProgress("ACHIEVEMENT_ID_PLACEHOLDER", 100.0, success => { });
 
-                GUI.Label(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 200, 700, 400), Point.text);
+                GUI.Label(new Rect(Screen.width / 2 - 350, Screen.height / 2 - 200, 700, 400), Point_tm.text);
 
                 if (GUI.Button(new Rect(Screen.width / 2 - 225, Screen.height / 2 + 110, 100, 50), ""))
                 {

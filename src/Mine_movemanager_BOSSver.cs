@@ -131,9 +131,9 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
         if (collision.gameObject.tag == "Credits")
         {
             all_stop = 1;
-            GameObject Enemy_BOSS_text = GameObject.Find("Enemy_BOSS_text");
-            TextMesh Enemy_BOSS_Text = (TextMesh)Enemy_BOSS_text.GetComponent("TextMesh");
-            BOSS = Enemy_BOSS_Text.text;
+            GameObject BOSS_ob = GameObject.Find("Enemy_BOSS_text");
+            TextMesh BOSS_tm = (TextMesh)BOSS_ob.GetComponent("TextMesh");
+            BOSS = BOSS_tm.text;
 
             // While the text is not "1" (not paused), each "Credits" contact step moves the ball
             // right by s (0.08 units). When it is "1" the ball stays put.
@@ -165,9 +165,9 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
         if (open_pause == 1)
         {
             // Writes "1" on every OnGUI pass while paused. Resume writes "0".
-            GameObject Enemy_BOSS_text = GameObject.Find("Enemy_BOSS_text");
-            TextMesh Enemy_BOSS_Text = (TextMesh)Enemy_BOSS_text.GetComponent("TextMesh");
-            Enemy_BOSS_Text.text = "1";
+            GameObject BOSS_ob = GameObject.Find("Enemy_BOSS_text");
+            TextMesh BOSS_tm = (TextMesh)BOSS_ob.GetComponent("TextMesh");
+            BOSS_tm.text = "1";
 
             Time.timeScale = 0;
             GUI.skin = GUISK_Pause;
@@ -178,7 +178,7 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
                     if (GUI.Button(new Rect(Screen.width / 2 - 315, Screen.height / 2 - 70, 630, 140), ""))
                     {
                         Time.timeScale = 1;
-                        Enemy_BOSS_Text.text = "0";
+                        BOSS_tm.text = "0";
                         open_pause = 0;
                     }
                     if (GUI.Button(new Rect(Screen.width / 2 - 320, Screen.height / 2 + 175, 150, 60), ""))
@@ -202,7 +202,7 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
                     if (GUI.Button(new Rect(Screen.width / 2 - 210, Screen.height / 2 - 44, 420, 90), ""))
                     {
                         Time.timeScale = 1;
-                        Enemy_BOSS_Text.text = "0";
+                        BOSS_tm.text = "0";
                         open_pause = 0;
                     }
                     if (GUI.Button(new Rect(Screen.width / 2 - 220, Screen.height / 2 + 110, 110, 50), ""))
