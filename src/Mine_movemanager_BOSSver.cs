@@ -6,12 +6,6 @@ using UnityEngine;
 /// </summary>
 public class Mine_movemanager_BOSSver : MonoBehaviour
 {
-    /// <summary>
-    /// Copy of the "Enemy_BOSS_text" text. This class sets that text to "1" while paused and "0" on
-    /// resume.
-    /// </summary>
-    private string BOSS;
-
     private int open_pause = 0;
     /// <summary>
     /// Set to 1 on "Credits" contact and never cleared here. From then on Update skips input, pause
@@ -133,11 +127,10 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
             all_stop = 1;
             GameObject BOSS_ob = GameObject.Find("Enemy_BOSS_text");
             TextMesh BOSS_tm = (TextMesh)BOSS_ob.GetComponent("TextMesh");
-            BOSS = BOSS_tm.text;
 
             // While the text is not "1" (not paused), each "Credits" contact step moves the ball
             // right by s (0.08 units). When it is "1" the ball stays put.
-            if (BOSS != "1")
+            if (BOSS_tm.text != "1")
             {
                 transform.Translate(Vector3.right * s);
             }
