@@ -31,7 +31,7 @@ public class Mine_movemanager : MonoBehaviour {
     public Vector3 Save_p;
 
     public float maxVel = 10f;
-    private float s = 0.2f;
+    private float nudge = 0.2f;
 
     void Start () {
         audioSource = gameObject.GetComponent<AudioSource>();
@@ -147,8 +147,8 @@ public class Mine_movemanager : MonoBehaviour {
         }
         if (collision.gameObject.tag == "back")
         {
-            // Each contact step on "back" nudges the ball left by s (0.2 units).
-            transform.Translate(Vector3.left * s);
+            // Each contact step on "back" moves the ball left by nudge (0.2 units).
+            transform.Translate(Vector3.left * nudge);
         }
         if (collision.gameObject.tag == "High_JUMP")
         {

@@ -28,7 +28,7 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
     private AudioSource audioSource;
     private Vector3 vel;
 
-    private float s = 0.08f;
+    private float nudge = 0.08f;
     private float maxVel = 10f;
 
     void Start()
@@ -129,14 +129,14 @@ public class Mine_movemanager_BOSSver : MonoBehaviour
             TextMesh BOSS_tm = (TextMesh)BOSS_ob.GetComponent("TextMesh");
 
             // While the text is not "1" (not paused), each "Credits" contact step moves the ball
-            // right by s (0.08 units). When it is "1" the ball stays put.
+            // right by nudge (0.08 units). When it is "1" the ball stays put.
             if (BOSS_tm.text != "1")
             {
-                transform.Translate(Vector3.right * s);
+                transform.Translate(Vector3.right * nudge);
             }
             else
             {
-                transform.Translate(Vector3.zero * s);
+                transform.Translate(Vector3.zero * nudge);
             }
         }
     }
