@@ -38,14 +38,14 @@ public class Goal_LV5 : MonoBehaviour {
 		if (collision.gameObject.tag=="Mine") {
 		
 			audio.Stop();
-			goal=(1);
+			goal=1;
 		}
 	}
 
 	void OnGUI(){
 		
 		//The goal filter.
-		if (goal == (1)) {
+		if (goal == 1) {
 						// Screens at least 1080 pixels tall use the large skin and layout. All
 						// others use the smaller xHD set.
 						if(Screen.height>=1080){
@@ -66,15 +66,15 @@ public class Goal_LV5 : MonoBehaviour {
 
 						// int.Parse throws if the Point_text contents are empty or not a whole
 						// number.
-						score=(int.Parse(Point_tm.text));
+						score=int.Parse(Point_tm.text);
 						
 						// The callback arrives later. Until it does, s stays 0 and the "Sending"
 						// label is shown.
 						Social.ReportScore (score, "YOUR_LEADERBOARD_ID_LEVEL_5", (bool success) => {
 								if (success) {
-										s = (1);
+										s = 1;
 								} else {
-										s = (2);
+										s = 2;
 								}
 						});
 
@@ -109,13 +109,13 @@ public class Goal_LV5 : MonoBehaviour {
 					
 					TextMesh Point_tm = (TextMesh)Point_ob.GetComponent("TextMesh");
 					
-					score=(int.Parse(Point_tm.text));
+					score=int.Parse(Point_tm.text);
 					
 					Social.ReportScore (score, "YOUR_LEADERBOARD_ID_LEVEL_5", (bool success) => {
 							if (success) {
-									s = (1);
+									s = 1;
 							} else {
-									s = (2);
+									s = 2;
 							}
 					});
 					
@@ -143,7 +143,7 @@ public class Goal_LV5 : MonoBehaviour {
 		}
 
 		//Sendning score.
-		if (goal == (1) && s == (0)) {
+		if (goal == 1 && s == 0) {
 						if(Screen.height>=1080){
 								GUI.skin = GUISK_Coment;
 								GUI.Label (new Rect (Screen.width / 2 - 350, Screen.height / 2 + 160, 700, 200), "Sending your score.");
@@ -153,7 +153,7 @@ public class Goal_LV5 : MonoBehaviour {
 						}
 				}
 
-		if (s == (1)) {
+		if (s == 1) {
 						if(Screen.height>=1080){
 								GUI.skin = GUISK_Coment;
 								GUI.Label (new Rect (Screen.width / 2 - 350, Screen.height / 2 + 160, 700, 200), "Succeed! Send your score.");
@@ -163,7 +163,7 @@ public class Goal_LV5 : MonoBehaviour {
 						}
 				}
 
-		if (s == (2)) {
+		if (s == 2) {
 						if(Screen.height>=1080){
 								GUI.skin = GUISK_Coment;
 								GUI.Label (new Rect (Screen.width / 2 - 350, Screen.height / 2 + 160, 700, 200), "failed... Sent your score.");

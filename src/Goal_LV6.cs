@@ -46,16 +46,16 @@ public class Goal_LV6 : MonoBehaviour {
 
 			// The text is written before goal is set, so the BOSS display is already updated when
 			// the panel first draws.
-			BOSS_tm.text=(BOSS.ToString());
+			BOSS_tm.text=BOSS.ToString();
 
-			goal=(1);
+			goal=1;
 		}
 	}
 
 	void OnGUI(){
 		
 		//The goal filter.
-		if (goal == (1)) {
+		if (goal == 1) {
 				// This level needs both width ≥1920 and height ≥1080 for the large layout. For
 				// example, a 1080x1920 portrait screen gets the small xHD layout.
 				if (Screen.width >= 1920 && Screen.height >= 1080) {
@@ -76,15 +76,15 @@ public class Goal_LV6 : MonoBehaviour {
 
 						// int.Parse throws if the Point_text contents are empty or not a whole
 						// number.
-						score=(int.Parse(Point_tm.text));
+						score=int.Parse(Point_tm.text);
 						
 						// The result arrives in the callback. s stays 0 until then, so the
 						// "Sending" label is shown meanwhile.
 						Social.ReportScore (score, "YOUR_LEADERBOARD_ID_LEVEL_6", (bool success) => {
 								if (success) {
-										s = (1);
+										s = 1;
 								} else {
-										s = (2);
+										s = 2;
 								}
 						});
 
@@ -119,13 +119,13 @@ public class Goal_LV6 : MonoBehaviour {
 					
 					TextMesh Point_tm = (TextMesh)Point_ob.GetComponent("TextMesh");
 					
-					score=(int.Parse(Point_tm.text));
+					score=int.Parse(Point_tm.text);
 					
 					Social.ReportScore (score, "YOUR_LEADERBOARD_ID_LEVEL_6", (bool success) => {
 							if (success) {
-									s = (1);
+									s = 1;
 							} else {
-									s = (2);
+									s = 2;
 							}
 					});
 					
@@ -153,7 +153,7 @@ public class Goal_LV6 : MonoBehaviour {
 		}
 
 		//Sendning score.
-		if (goal == (1) && s == (0)) {
+		if (goal == 1 && s == 0) {
 				// This uses the same width-and-height test as the panel, so the status label's
 				// skin matches the panel's.
 				if (Screen.width >= 1920 && Screen.height >= 1080) {
@@ -165,7 +165,7 @@ public class Goal_LV6 : MonoBehaviour {
 						}
 				}
 
-		if (s == (1)) {
+		if (s == 1) {
 				if (Screen.width >= 1920 && Screen.height >= 1080) {
 								GUI.skin = GUISK_Coment;
 								GUI.Label (new Rect (Screen.width / 2 - 350, Screen.height / 2 + 160, 700, 200), "Succeed! Send your score.");
@@ -175,7 +175,7 @@ public class Goal_LV6 : MonoBehaviour {
 						}
 				}
 
-		if (s == (2)) {
+		if (s == 2) {
 				if (Screen.width >= 1920 && Screen.height >= 1080) {
 								GUI.skin = GUISK_Coment;
 								GUI.Label (new Rect (Screen.width / 2 - 350, Screen.height / 2 + 160, 700, 200), "failed... Sent your score.");
