@@ -36,7 +36,7 @@ public class Goal_LV4 : MonoBehaviour {
 	void OnCollisionStay(Collision collision) {
 		// OnCollisionStay repeats while contact lasts, so this runs many times; each run only sets
 		// the same state again.
-		if(collision.gameObject.tag == "Mine"){		//ゴールの地雷に当たった時
+		if(collision.gameObject.tag == "Mine"){		//Mineがゴールに当たった時
 			audio.Stop();		//BGMを停止
 			goal = 1;		//リザルトスクリーンを開始
 		}
